@@ -19,6 +19,7 @@ public class AudioManager : MonoBehaviour {
 		shutter = GameObject.Find ("SoundShutter");
 		buy = GameObject.Find ("SoundBuy");
 		addMoney = GameObject.Find ("SoundAddMoney");
+		popout = GameObject.Find ("SoundPopout");
 		// A missing "Audio" key counts as 1, so sound starts on for a new install.
 		if (PlayerPrefs.GetInt ("Audio", 1) == 0) {
 			AudioListener.volume = 0;
@@ -66,9 +67,6 @@ public class AudioManager : MonoBehaviour {
 			buy.GetComponent<AudioSource>().Play();
 		}
 	}
-	/// <summary>
-	/// popout is never assigned in Start, so this only plays if something else sets it.
-	/// </summary>
 	public static void PlayPopout(){
 		if (popout != null && popout.GetComponent<AudioSource> () != null) {
 			popout.GetComponent<AudioSource>().Play();
