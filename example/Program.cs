@@ -23,9 +23,10 @@ public static class Program
 			Console.WriteLine("> " + line);
 			string scene = Application.loadedLevelName;
 			try {
-				Run(line.Trim());
+				Run(line.TrimEnd('\r'));
 			} catch (Exception e) {
-				Console.Error.WriteLine(e);
+				Exception cause = e is TargetInvocationException ? e.InnerException : e;
+				Console.Error.WriteLine(cause.GetType().Name + ": " + cause.Message);
 			}
 			EngineLoop.Frame();
 			if (Application.loadedLevelName != scene) Console.WriteLine("Scene " + Application.loadedLevelName);
@@ -63,7 +64,7 @@ public static class Program
 			if (m == null) continue;
 			object[] values = argument == null ? new object[0] : new[] { Convert(argument, m.GetParameters()[0].ParameterType) };
 			object result = m.Invoke(m.IsStatic ? null : c, values);
-			if (m.ReturnType != typeof(void)) Console.WriteLine("  = " + result);
+			if (m.ReturnType != typeof(void)) Console.WriteLine("  = " + (result is UnityEngine.Object ? ((UnityEngine.Object)result).name : result));
 			return;
 		}
 		throw new MissingMethodException(words[0] + " has no public method " + words[1]);

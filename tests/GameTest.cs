@@ -7,8 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test: a fresh persistentDataPath, the GameScene built by the example's own builder, and the
-/// console captured so the stand-ins' lines can be read.
+/// Each test: a fresh persistentDataPath, the GameScene built by the example's own builder (a first
+/// start), and the console captured so the lines the scripts and stand-ins print can be read.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -20,12 +20,19 @@ public abstract class GameTest : IDisposable
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		Scenes.Register();
 		Console.SetOut(console);
-		Prepare();
 		Application.LoadLevel("GameScene");
 	}
 
-	/// <summary>Runs before the scene loads, to set what an earlier session left in PlayerPrefs.</summary>
-	protected virtual void Prepare() { }
+	/// <summary>The app starts again on what this session left in PlayerPrefs and files.</summary>
+	protected static void Restart()
+	{
+		Application.LoadLevel("GameScene");
+	}
+
+	protected static void Run(float seconds)
+	{
+		EngineLoop.Run(seconds);
+	}
 
 	protected string Output { get { return console.ToString(); } }
 
