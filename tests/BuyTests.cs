@@ -95,6 +95,12 @@ public class BuyTests : GameTest
 
 		Restart();
 		Assert.Equal("Ui_face02", Sprite("makeUpContainer"));
+		Tap("Ui_face01");
+		Buy();
+		Tap("Ui_face02");
+		Assert.Equal("Ui_face02", Sprite("makeUpContainer"));
+		Assert.False(Get<Animator>("BuyDialog").GetBool("IsOpen"));
+		Assert.Equal(70, CoinsManager.instance.curCoins);
 	}
 
 	[Fact]
