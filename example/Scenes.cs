@@ -21,15 +21,10 @@ public static class Scenes
 		return g;
 	}
 
-	static Sprite Sprite(string name)
-	{
-		return new Sprite { name = name };
-	}
-
 	static Image Img(string name, string sprite, GameObject parent = null, float x = 0)
 	{
 		Image image = Obj(name, parent).AddComponent<Image>();
-		image.sprite = sprite == null ? null : Sprite(sprite);
+		image.sprite = sprite == null ? null : new Sprite { name = sprite };
 		image.rectTransform.anchoredPosition = new Vector2(x, 0);
 		return image;
 	}

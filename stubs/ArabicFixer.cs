@@ -72,25 +72,7 @@ namespace ArabicSupport
 				int form = Joins(c) == 'U' ? 0 : before && after ? 3 : after ? 2 : before ? 1 : 0;
 				shaped.Append((char)(isolated[Index(c)] + form));
 			}
-			return Reverse(shaped.ToString());
-		}
-
-		static string Reverse(string line)
-		{
-			// The line turns around, but a run of Latin letters or digits keeps its own order.
-			char[] reversed = line.Reverse().ToArray();
-			for (int start = 0; start < reversed.Length; start++) {
-				int end = start;
-				while (end < reversed.Length && IsLeftToRight(reversed[end])) end++;
-				System.Array.Reverse(reversed, start, end - start);
-				start = end;
-			}
-			return new string(reversed);
-		}
-
-		static bool IsLeftToRight(char c)
-		{
-			return (c < '\u0590' && char.IsLetterOrDigit(c)) || (c >= '\u0660' && c <= '\u0669');
+			return new string(shaped.ToString().Reverse().ToArray());
 		}
 	}
 }
