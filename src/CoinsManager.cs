@@ -351,7 +351,7 @@ public class CoinsManager : MonoBehaviour {
 		if (!PlayerPrefs.HasKey ("Reward")) {
 			//set currentTime as LastDailyReward
 			System.DateTime current = System.DateTime.Now;
-			PlayerPrefs.SetString ("Reward", current.ToString ());
+			PlayerPrefs.SetString ("Reward", current.ToString ("o"));
 			//Next day will be Tuesday
 			PlayerPrefs.SetInt ("Day", (int)Day.Tuesday);
 			PlayerPrefs.Save ();
@@ -373,7 +373,7 @@ public class CoinsManager : MonoBehaviour {
 				if (difference.TotalHours < 48) {
 					//set current time as LastTimeReward
 					System.DateTime current = System.DateTime.Now;
-					PlayerPrefs.SetString ("Reward", current.ToString ());
+					PlayerPrefs.SetString ("Reward", current.ToString ("o"));
 					//Get the next day from last reward
 					int day = PlayerPrefs.GetInt ("Day");
 					// Streak pays 30, 60, 90, 120, then 300 and wraps back to Monday; an unknown
@@ -425,7 +425,7 @@ public class CoinsManager : MonoBehaviour {
 			if (difference.TotalHours >= 48) {
 				//set to next day, when player can again start like he started first time
 				System.DateTime current = System.DateTime.Now;
-				PlayerPrefs.SetString ("Reward", current.ToString ());
+				PlayerPrefs.SetString ("Reward", current.ToString ("o"));
 				PlayerPrefs.SetInt ("Day", (int)Day.Tuesday);
 				PlayerPrefs.Save ();
 				currentDay = Day1;

@@ -4,9 +4,8 @@ public class DisableSavedNotification : MonoBehaviour
 {
 	void Update ()
 	{
-		// Runs every frame while open, so many TurnOff calls get queued; each fires 2.5 seconds
-		// after it was queued.
-		if(GetComponent<Animator>().GetBool("IsOpen"))
+		// Runs every frame while open; one TurnOff at a time is queued, 2.5 seconds ahead.
+		if(GetComponent<Animator>().GetBool("IsOpen") && !IsInvoking("TurnOff"))
 		{
 			Invoke("TurnOff", 2.5f);
 		}

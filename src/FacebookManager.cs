@@ -64,6 +64,9 @@ public class FacebookManager : MonoBehaviour {
     public void PostImage() {
 		if(FB.IsLoggedIn) {
 			FB.API("/me/permissions", HttpMethod.GET, response => { 
+				if(response.Error != null) {
+					return;
+				}
 				var dict = Json.Deserialize(response.Text) as Dictionary<string, object>;
 				
 				bool isFoundPermission = true;
@@ -96,7 +99,7 @@ public class FacebookManager : MonoBehaviour {
 					isAlreadyCallGetPermisson = true;
 					FB.Login("publish_actions", afterLogin);
 				}
-				else {
+				else if(isFoundPermission) {
 					isAlreadyCallGetPermisson = false;
 				}
 			});

@@ -318,10 +318,12 @@ public class MenuManager : MonoBehaviour
     }
 #endregion
     IEnumerator WaitForAnimation(Animator anim) {   
-        // One second is taken as the close animation length. The object is deactivated afterwards
-        // even if it was reopened within that second.
+        // One second is taken as the close animation length. A panel reopened within that second
+        // stays active.
         yield return new WaitForSeconds(1f);
-        anim.gameObject.SetActive(false);              
+        if (!anim.GetBool("IsOpen")) {
+            anim.gameObject.SetActive(false);
+        }
     }    
     IEnumerator WaitForLoadScene() {
         yield return new WaitForSeconds(0.1f);        

@@ -92,6 +92,7 @@ namespace UnityEngine
 	{
 		public void StartCoroutine(IEnumerator routine) { EngineLoop.Resume(new EngineLoop.Routine { owner = this, body = routine }); }
 		public void Invoke(string methodName, float time) { EngineLoop.routines.Add(new EngineLoop.Routine { owner = this, method = methodName, due = Time.time + time }); }
+		public bool IsInvoking(string methodName) { return EngineLoop.routines.Any(r => r.owner == this && r.method == methodName); }
 	}
 
 	public class Animator : Behaviour
@@ -293,6 +294,18 @@ namespace UnityEngine
 				else Call(r.owner, r.method);
 			}
 			if (pendingScene != null) Load(pendingScene);
+		}
+
+		/// <summary>Runs the action on the next frame, as a service's answer comes back.</summary>
+		public static void Later(Action action)
+		{
+			Resume(new Routine { body = Once(action) });
+		}
+
+		static IEnumerator Once(Action action)
+		{
+			yield return null;
+			action();
 		}
 
 		public static void Run(float seconds)

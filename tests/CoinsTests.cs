@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -113,6 +114,22 @@ public class CoinsTests : GameTest
 		Assert.True(Find("Day1").activeSelf);
 		Coins.addReward();
 		Assert.Equal(130, Coins.curCoins);
+	}
+
+	[Fact]
+	public void ARewardTimeSavedUnderOneCultureIsReadUnderAnother()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try {
+			CultureInfo.CurrentCulture = new CultureInfo("ko-KR");
+			StartAfter(50, Day.Thursday);
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Restart();
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.DoesNotContain("Exception", Output);
+		Assert.False(Find("DailyReward").activeSelf);
 	}
 
 	[Fact]

@@ -8,18 +8,19 @@ using Xunit;
 
 /// <summary>
 /// Each test: a fresh persistentDataPath, the GameScene built by the example's own builder (a first
-/// start), and the console captured so the lines the scripts and stand-ins print can be read.
+/// start), and the console and its errors captured so the lines the scripts and stand-ins print can be read.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
 	readonly StringWriter console = new StringWriter();
-	readonly TextWriter oldConsole = Console.Out;
+	readonly TextWriter oldConsole = Console.Out, oldErrors = Console.Error;
 
 	protected GameTest()
 	{
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		Scenes.Register();
 		Console.SetOut(console);
+		Console.SetError(console);
 		Application.LoadLevel("GameScene");
 	}
 
@@ -49,5 +50,6 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(oldConsole);
+		Console.SetError(oldErrors);
 	}
 }

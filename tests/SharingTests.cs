@@ -13,6 +13,7 @@ public class SharingTests : GameTest
 	public void FacebookLoginPaysOnceAndHidesTheButton()
 	{
 		Facebook.LogInToFacebook();
+		Run(0.1f);
 		Assert.Equal(150, PlayerPrefs.GetInt("Coins"));
 		Assert.False(Find("FacebookLoginButton").activeSelf);
 		Restart();
@@ -27,7 +28,9 @@ public class SharingTests : GameTest
 		Get<Text>("Description").text = "My new dress";
 		Facebook.SetDescription();
 		Facebook.LogInToFacebook();
+		Run(0.1f);
 		Facebook.PostImage();
+		Run(0.1f);
 		Assert.Single(Regex.Matches(Output, "FB.Login publish_actions"));
 		Assert.Contains("FB.API POST me/photos message=My new dress, image=DressUp2D.png (67 bytes)", Output);
 		Assert.Contains("currentActivity.ShowAlert(Image posted!!!)", Output);
@@ -36,6 +39,18 @@ public class SharingTests : GameTest
 		Facebook.PostImage();
 		Assert.Single(Regex.Matches(Output, "FB.Login publish_actions"));
 		Assert.Equal(2, Regex.Matches(Output, "ShowAlert").Count);
+	}
+
+	[Fact]
+	public void DecliningPublishActionsAsksOnlyOnceAndPostsNothing()
+	{
+		FB.declines.Add("publish_actions");
+		Facebook.LogInToFacebook();
+		Run(0.1f);
+		Facebook.PostImage();
+		Run(1);
+		Assert.Single(Regex.Matches(Output, "FB.Login publish_actions"));
+		Assert.DoesNotContain("me/photos", Output);
 	}
 
 	[Fact]
