@@ -297,7 +297,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs the action on the next frame, as a service's answer comes back.</summary>
-		public static void Later(Action action)
+		internal static void Later(Action action)
 		{
 			Resume(new Routine { body = Once(action) });
 		}
