@@ -69,7 +69,7 @@ public class FacebookManager : MonoBehaviour {
 				}
 				var dict = Json.Deserialize(response.Text) as Dictionary<string, object>;
 				
-				bool isFoundPermission = true;
+				bool isPermissionMissing = true;
 				// Only publish_actions matters; granted uploads, otherwise a single extra login is
 				// asked for.
 				foreach (Dictionary<string, object> perm in (List<object>) dict["data"]) {
@@ -88,18 +88,18 @@ public class FacebookManager : MonoBehaviour {
 							}
 						}
 
-						isFoundPermission = false;
+						isPermissionMissing = false;
 						break;
 					}
 				}
 
 				// If the permission is absent from the list, publish_actions is requested once as
 				// well.
-				if(isFoundPermission && !isAlreadyCallGetPermisson) {
+				if(isPermissionMissing && !isAlreadyCallGetPermisson) {
 					isAlreadyCallGetPermisson = true;
 					FB.Login("publish_actions", afterLogin);
 				}
-				else if(isFoundPermission) {
+				else if(isPermissionMissing) {
 					isAlreadyCallGetPermisson = false;
 				}
 			});
