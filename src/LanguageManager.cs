@@ -39,8 +39,8 @@ public class LanguageManager : MonoBehaviour
 	/// Font groups are concatenated codes tested with Contains, so any code found as a substring
 	/// counts; "_ru" or "_ar" selects fallBackFont.
 	/// </summary>
-	public static string badLanguages = "_srb_ru_zh_jp_el_ar_pl_tr";
-    public static string badLanguages2 = "_ko";
+	public static string fallBackFontLanguages = "_srb_ru_zh_jp_el_ar_pl_tr";
+    public static string koreanFontLanguages = "_ko";
 
     void Awake()
     {
@@ -91,8 +91,8 @@ public class LanguageManager : MonoBehaviour
         // labels and fonts stay unchanged.
         PlayerPrefs.SetString("language", chosenLanguage);
         PlayerPrefs.Save();
-        TextAsset temp = (TextAsset)Resources.Load("XML/Language/Language" + chosenLanguage);        
-        if (temp == null)
+        TextAsset languageFile = (TextAsset)Resources.Load("XML/Language/Language" + chosenLanguage);        
+        if (languageFile == null)
         {
             return;
         }        
@@ -100,7 +100,7 @@ public class LanguageManager : MonoBehaviour
         setFont();        
         // Entries are read by position: 0 loading text, 1 load buttons, 2 daily reward, 3 exit, 4
         // buy item, 5 saved, 6 no place, 7 languages, 8 rate us. The XML must keep this order.
-        XElement doc = XElement.Parse(temp.ToString());
+        XElement doc = XElement.Parse(languageFile.ToString());
         var entries = doc.Elements();        
         // With fewer than nine elements ElementAt throws; labels set before that point keep their
         // new text and the rest keep their old text.
@@ -160,19 +160,18 @@ public class LanguageManager : MonoBehaviour
 	}
     Font GetFont()
     {
-        Font temp;
-        temp = regularFont;
+        Font font = regularFont;
 
         // Checked in order: a code present in both lists gets fallBackFont.
-        if (badLanguages.Contains(chosenLanguage))
+        if (fallBackFontLanguages.Contains(chosenLanguage))
         {
-            temp = fallBackFont;
-        }else if(badLanguages2.Contains(chosenLanguage))
+            font = fallBackFont;
+        }else if(koreanFontLanguages.Contains(chosenLanguage))
         {
-            temp = koreanFont;
+            font = koreanFont;
         }
 
-        return temp;
+        return font;
     }
     /// <summary>
     /// Must cover the same Text fields that LoadLanguage fills.
