@@ -24,7 +24,7 @@ public class MenuManager : MonoBehaviour
     /// Tracked apart from openObject so a PlayOpenInAnimation panel can stay open beside it.
     /// </summary>
     [HideInInspector]
-    public Animator temp;           //koji GameObject je ukljucen (za izlazak)
+    public Animator openInObject;   //koji GameObject je ukljucen (za izlazak)
     
     #endregion
 
@@ -276,7 +276,7 @@ public class MenuManager : MonoBehaviour
     public void PlayStopInAnimation(Animator animator)
     {        
         animator.SetBool("IsOpen", false);
-        temp = null;
+        openInObject = null;
         StartCoroutine(WaitForAnimation(animator));
     }
     /// <summary>
@@ -289,10 +289,10 @@ public class MenuManager : MonoBehaviour
             openObject.gameObject.SetActive(false);
             openObject = null;
         }
-        if (temp != null){
-            temp.SetBool("IsOpen", false);
-            temp.gameObject.SetActive(false);
-            temp = null;
+        if (openInObject != null){
+            openInObject.SetBool("IsOpen", false);
+            openInObject.gameObject.SetActive(false);
+            openInObject = null;
         }
     }
     public void PlayOpenInAnimation(Animator animator)
@@ -307,13 +307,13 @@ public class MenuManager : MonoBehaviour
             animator.gameObject.SetActive(true);
         }
 
-        // Same toggle for temp, but a different previous temp is not closed.
-        if (temp != animator)
+        // Same toggle for openInObject, but a different previous openInObject is not closed.
+        if (openInObject != animator)
         {
             animator.SetBool("IsOpen", true);
-            temp = animator;            
+            openInObject = animator;            
         }else{
-            PlayStopInAnimation(temp);
+            PlayStopInAnimation(openInObject);
         }
     }
 #endregion
