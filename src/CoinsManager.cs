@@ -107,24 +107,24 @@ public class CoinsManager : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		// Parses the label each frame, so the text must always hold a plain integer.
-		if (int.Parse(text.text.ToString()) != curCoins) {
+		if (int.Parse(text.text) != curCoins) {
 			//ako je text coins manji od curCoins, povecaj text coins
-			if (int.Parse(text.text.ToString()) < curCoins) {
+			if (int.Parse(text.text) < curCoins) {
 				// The extra 1 guarantees progress when speed times deltaTime is below 1; e.g.
 				// speed 100 at 0.005s adds 1.5, which truncates to 1.
-				text.text = ((int)(int.Parse(text.text.ToString()) + speedOfCoinsChanging * Time.deltaTime + 1)).ToString ();
+				text.text = ((int)(int.Parse(text.text) + speedOfCoinsChanging * Time.deltaTime + 1)).ToString ();
 				//provjeri da nije doslo do preskakanja, ako je preslo curCoins, postavi manualno
-				if (int.Parse(text.text.ToString()) > curCoins){
+				if (int.Parse(text.text) > curCoins){
 					text.text = curCoins.ToString();
 				}
 			}
 			//ako je curCoins manji od text coins, smanji text coins
-			else if (int.Parse(text.text.ToString()) > curCoins) {
+			else if (int.Parse(text.text) > curCoins) {
 				// No +1 here, so a small step can truncate to no change and the count waits for a
 				// larger frame time.
-				text.text = ((int)(int.Parse(text.text.ToString()) - speedOfCoinsChanging * Time.deltaTime)).ToString ();
+				text.text = ((int)(int.Parse(text.text) - speedOfCoinsChanging * Time.deltaTime)).ToString ();
 				//provjeri da nije doslo do preskakanja, ako je manji od curCoins, postavi manualno
-				if(int.Parse(text.text.ToString()) < curCoins) {
+				if(int.Parse(text.text) < curCoins) {
 					text.text = curCoins.ToString();
 				}
 			}
@@ -145,8 +145,8 @@ public class CoinsManager : MonoBehaviour {
 		// makeUp.
 		if (itemName.StartsWith ("Ui_face")) {
 			//Replace preview item with new preview on top of it
-			buyDressUp.GetComponent<Image>().sprite = ObjectContainer.instance.makeUpContainerPreview.GetComponent<Image>().sprite;
-			buyDressUp.GetComponent<Image>().color = Color.white;
+			buyDressUp.sprite = ObjectContainer.instance.makeUpContainerPreview.GetComponent<Image>().sprite;
+			buyDressUp.color = Color.white;
 			
 			//alpha to backImage
 			GameObject obj = buyDressUp.transform.Find("Image").gameObject;
@@ -191,15 +191,15 @@ public class CoinsManager : MonoBehaviour {
 				buyBackShoes.sprite = ObjectContainer.instance.clearDressUp.GetComponent<Image>().sprite;
 			}
 
-			buyDressUp.GetComponent<Image>().sprite = data.image.sprite;
-			buyDressUp.GetComponent<Image>().color = data.image.color;
+			buyDressUp.sprite = data.image.sprite;
+			buyDressUp.color = data.image.color;
 
 			if(data.image.transform.Find("Image") != null) {
 				GameObject obj = data.image.transform.Find("Image").gameObject;
 				//alpha to backImage
-				GameObject testObj = buyDressUp.transform.Find("Image").gameObject;
-				testObj.GetComponent<Image>().sprite = obj.GetComponent<Image>().sprite;
-				testObj.GetComponent<Image>().color = obj.GetComponent<Image>().color;
+				GameObject backImage = buyDressUp.transform.Find("Image").gameObject;
+				backImage.GetComponent<Image>().sprite = obj.GetComponent<Image>().sprite;
+				backImage.GetComponent<Image>().color = obj.GetComponent<Image>().color;
 			} else {
 				//alpha to backImage
 				GameObject obj = buyDressUp.transform.Find("Image").gameObject;
