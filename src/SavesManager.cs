@@ -37,15 +37,15 @@ public class SavesManager : MonoBehaviour {
             loadSave1.SetActive(true);
             // A flagged slot without a PNG still shows both buttons, and its image keeps its
             // previous sprite.
-            if(System.IO.File.Exists( Path.Combine(Application.persistentDataPath , "Save1.png") ) )
+            if(File.Exists( Path.Combine(Application.persistentDataPath , "Save1.png") ) )
             {
-                fileData = System.IO.File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save1.png"));                
+                fileData = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save1.png"));                
                 // The 2x2 size is replaced: LoadImage resizes the texture to the PNG, so the rect
                 // below uses the decoded width and height.
                 tex = new Texture2D(2, 2);
                 tex.LoadImage(fileData);
                 // The rect covers the whole texture with the pivot at the bottom-left corner.
-                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, (float)tex.width, (float)tex.height), new Vector2(0, 0));
+                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), Vector2.zero);
                 imgSave1.GetComponent<Image>().sprite = s;                				
             }
         }else{
@@ -56,12 +56,12 @@ public class SavesManager : MonoBehaviour {
         {
             delSave2.SetActive(true);
             loadSave2.SetActive(true);
-            if (System.IO.File.Exists(Path.Combine(Application.persistentDataPath, "Save2.png")))
+            if (File.Exists(Path.Combine(Application.persistentDataPath, "Save2.png")))
             {                
-                fileData = System.IO.File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save2.png"));
+                fileData = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save2.png"));
                 tex = new Texture2D(2, 2);
                 tex.LoadImage(fileData);
-                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, (float)tex.width, (float)tex.height), new Vector2(0, 0));
+                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), Vector2.zero);
                 imgSave2.GetComponent<Image>().sprite = s;                    
             }
         }else{
@@ -72,12 +72,12 @@ public class SavesManager : MonoBehaviour {
         {
             delSave3.SetActive(true);
             loadSave3.SetActive(true);
-            if (System.IO.File.Exists(Path.Combine(Application.persistentDataPath, "Save3.png")))
+            if (File.Exists(Path.Combine(Application.persistentDataPath, "Save3.png")))
             {                
-                fileData = System.IO.File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save3.png"));
+                fileData = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save3.png"));
                 tex = new Texture2D(2, 2);
                 tex.LoadImage(fileData);
-                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, (float)tex.width, (float)tex.height), new Vector2(0, 0));
+                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), Vector2.zero);
                 imgSave3.GetComponent<Image>().sprite = s;                    
             }
         }else{
@@ -88,12 +88,12 @@ public class SavesManager : MonoBehaviour {
         {
             delSave4.SetActive(true);
             loadSave4.SetActive(true);
-            if (System.IO.File.Exists(Path.Combine(Application.persistentDataPath, "Save4.png")))
+            if (File.Exists(Path.Combine(Application.persistentDataPath, "Save4.png")))
             {                
-                fileData = System.IO.File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save4.png"));
+                fileData = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save4.png"));
                 tex = new Texture2D(2, 2);
                 tex.LoadImage(fileData);
-                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, (float)tex.width, (float)tex.height), new Vector2(0, 0));
+                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), Vector2.zero);
                 imgSave4.GetComponent<Image>().sprite = s;                    
             }
         }else{
@@ -104,12 +104,12 @@ public class SavesManager : MonoBehaviour {
         {
             delSave5.SetActive(true);
             loadSave5.SetActive(true);
-            if (System.IO.File.Exists(Path.Combine(Application.persistentDataPath, "Save5.png")))
+            if (File.Exists(Path.Combine(Application.persistentDataPath, "Save5.png")))
             {                
-                fileData = System.IO.File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save5.png"));
+                fileData = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "Save5.png"));
                 tex = new Texture2D(2, 2);
                 tex.LoadImage(fileData);
-                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, (float)tex.width, (float)tex.height), new Vector2(0, 0));
+                Sprite s = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), Vector2.zero);
                 imgSave5.GetComponent<Image>().sprite = s;                    
             }
         }else{
