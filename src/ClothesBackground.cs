@@ -84,10 +84,10 @@ public class ClothesBackground : MonoBehaviour {
 	/// <summary>
 	/// Algorithm for sorting list by anchoredPosition.x
 	/// </summary>
-	/// <returns>The sorted number.</returns>
-	/// <param name="numbers">List of Images</param>
+	/// <returns>The sorted images.</returns>
+	/// <param name="images">List of Images</param>
 	/// <param name="array_size">Size of list</param>
-	Image[] shellSort(Image[] numbers, int array_size)
+	Image[] shellSort(Image[] images, int array_size)
 	{
 	  int i, j; Image temp;
 	  // Gap sequence is 2 then 1, so the last pass is a plain insertion sort and the result is
@@ -97,14 +97,14 @@ public class ClothesBackground : MonoBehaviour {
 	    for (i = 0; i < array_size; i++)
 	    {
 	      j = i;
-	      temp = numbers[i]; 
+	      temp = images[i]; 
 	 
-	      while ((j >= h) && (numbers[j - h].rectTransform.anchoredPosition.x > temp.rectTransform.anchoredPosition.x))
+	      while ((j >= h) && (images[j - h].rectTransform.anchoredPosition.x > temp.rectTransform.anchoredPosition.x))
 	      {
-	         numbers[j] = numbers[j - h];
+	         images[j] = images[j - h];
 	         j = j - h;
 	      }
-	      numbers[j] = temp;
+	      images[j] = temp;
 	    }
 	 
 	    // Moves h from 2 to 1 to 0, which ends the loop after the gap 1 pass.
@@ -116,7 +116,7 @@ public class ClothesBackground : MonoBehaviour {
 	      h = 1;
 	  }
 	  
-	  return numbers;
+	  return images;
 	}
 
 	void Start () {

@@ -21,8 +21,7 @@ public class GirlClass : MonoBehaviour {
 		foreach(Transform g in obj.transform) {
 			list.Add(g.gameObject.GetComponent<Image>());
 		}
-		images = list.ToArray();
-		return images;
+		return list.ToArray();
 	}
 
 	/// <summary>
